@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// 
+/// 功能：教程第四页动画
+/// 
+/// </summary>
+public class GuidingNo4 : MonoBehaviour
+{
+
+    Animation ani;
+
+    // Use this for initialization
+    void Start()
+    {
+        ani = gameObject.transform.GetComponent<Animation>();
+    }
+
+    private void OnEnable()
+    {
+        ani.Play("GuidingNo1");
+    }
+
+    public void PlayHideAni()
+    {
+        ani.Play("GuidingNo1Hide");
+    }
+
+    public void CloseTransform()
+    {
+        gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class Star2 : MonoBehaviour {
+
+    public Animation ani;
+    private void Awake()
+    {
+        ani = this.gameObject.GetComponent<Animation>();
+    }
+
+    private void OnEnable()
+        {
+        ani.Play("Start2Creat");
+    }
+    public void ShowHidePanelAni()
+    {
+        if(ani == null)
+        {
+            ani = this.gameObject.GetComponent<Animation>();
+        }
+        ani.Stop();
+        ani.Play("Start2Hide");
+    }
+    public void Close_Panel()
+    {
+       this.gameObject.SetActive(false);
+    }
+    public void playStarVideo()
+    {
+
+    }
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class Star3 : MonoBehaviour {
+
+    public Animation ani;
+    private void Awake()
+    {
+        ani = this.gameObject.GetComponent<Animation>();
+    }
+
+    private void OnEnable()
+    {
+        ani.Play("Start3Creat");
+    }
+    public void ShowHidePanelAni()
+    {
+        if (ani == null)
+        {
+            ani = this.gameObject.GetComponent<Animation>();
+        }
+        ani.Stop();
+        ani.Play("Start3Hide");
+    }
+    public void Close_Panel()
+    {
+       this.gameObject.SetActive(false);
+    }
+    public void playStarVideo()  
+    {
+
+    }
+   
+}
