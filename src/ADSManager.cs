@@ -1,5 +1,4 @@
 using UnityEngine;
-using Alnonix;
 using UnityEngine.SceneManagement;
 
 public class ADSManager : MonoBehaviour

@@ -8,7 +8,7 @@ public class Cell : MonoBehaviour {
     public List<int> Candidate {
         get {
             if (candidate == null) {
-                if (GameData.gameMode == GameMode.Sudoku) {
+                if (GameData.gameMode == GameMode.Sudoku || GameData.gameMode == GameMode.Palace9) {
                     candidate = new List<int> { 1, 2, 3, 4, 5, 6, 7, 8, 9 };
                 }
                 else if (GameData.gameMode == GameMode.Palace4) {

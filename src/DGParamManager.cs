@@ -1,6 +1,7 @@
 using UnityEngine;
 using QuateRo;
 using LitJson;
+using Operation.DGParam.Manager;
 
 public class DGParamManager : Singleton<DGParamManager> {
 

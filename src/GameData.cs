@@ -10,7 +10,7 @@ public class GameData : MonoBehaviour {
 
     [Header("GameDataInfo")]
     public static Model model;
-    public static GameMode gameMode= GameMode.Sudoku;
+    public static GameMode gameMode= GameMode.Palace9;
     public static GameDifficulty gameDifficulty=GameDifficulty.Start4;
     public static OperationMode operationMode;
 

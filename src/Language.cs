@@ -3,7 +3,6 @@ using System.Collections;
 using System.Runtime.InteropServices;
 using LitJson;//解析工具
 using UnityEngine.UI;
-using Alnonix;
 using System.IO;
 using System.Collections.Generic;
 

@@ -1,0 +1,6 @@
+/// <summary>
+/// SDK管理器接口
+/// </summary>
+public interface ISDKManager {
+    void Initial();
+}

@@ -1,0 +1,6 @@
+// Stands in for the AdMob Unity plugin's AdSize.
+namespace admob {
+    public class AdSize {
+        public static readonly AdSize Banner = new AdSize();
+    }
+}

@@ -1,0 +1,6 @@
+// Stands in for Unity Ads' ShowOptions.
+namespace UnityEngine.Advertisements {
+    public class ShowOptions {
+        public System.Action<ShowResult> resultCallback { get; set; }
+    }
+}
