@@ -42,7 +42,8 @@ public sealed class TestGame : IDisposable
             game.Session.Wait(1f / 60);
             Thread.Sleep(10);
         }
-        game.Session.Wait(1.2f);
+        // The Game scene loads at 1 s and the leaf follows 0.6 s later.
+        game.Session.Wait(Math.Max(0.1f, 1.8f - Time.realtimeSinceStartup));
         return game;
     }
 
