@@ -183,14 +183,14 @@ public class GameData : MonoBehaviour {
     {
         OverTimeFloat = iMillisec;
         TimeSpan timeSp = TimeSpan.FromMilliseconds(iMillisec);
-        string strTime = string.Format("{0:D2}:{1:D2}", timeSp.Minutes, timeSp.Seconds);
+        string strTime = string.Format("{0:D2}:{1:D2}", (int)timeSp.TotalMinutes, timeSp.Seconds);
         return strTime;
     }
 
     public static string SetOverUITime(float iMillisec)
     {
         TimeSpan timeSp = TimeSpan.FromMilliseconds(iMillisec);
-        string strTime = string.Format("{0:D2}:{1:D2}", timeSp.Minutes, timeSp.Seconds);
+        string strTime = string.Format("{0:D2}:{1:D2}", (int)timeSp.TotalMinutes, timeSp.Seconds);
         return strTime;
     }
 

@@ -256,6 +256,7 @@ public class MenuJobTests
             }
             Assert.Equal(77, GameData.HintNum);
             Assert.Equal(77, PlayerPrefs.GetInt("HintNum"));
+            Assert.Contains("Umeng: pay 2.99 from AppStore for 20 coins", game.Log.ToString());
             game.Run("tap Canvas/ShopPanel/CloseButton");
             game.Wait(0.5f);
             Assert.Equal(1f, Time.timeScale);

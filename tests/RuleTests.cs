@@ -266,32 +266,4 @@ public class RuleTests
             Assert.False(PlayerPrefs.HasKey("DGParams"));
         }
     }
-
-    [Fact]
-    public void PaidPurchaseRecordsTheConfiguredPriceAndHints()
-    {
-        FieldInfo paid = typeof(BillingStore).GetField("answerPaid", BindingFlags.NonPublic | BindingFlags.Static);
-        using (TestGame game = TestGame.Start(prefs: new object[] { "HintNum", 1 }))
-        {
-            ItemUnit[] items = { ItemsData.itemsInfo[ItemName.Item1], ItemsData.itemsInfo[ItemName.Item2], ItemsData.itemsInfo[ItemName.Item3] };
-            Assert.Equal(3, ItemsData.itemsInfo.Count);
-            Assert.Equal(new[] { "hint_6", "hint_20", "hint_50" }, items.Select(i => i.itemID));
-            Assert.Equal(new[] { 6, 20, 50 }, items.Select(i => i.currencyNumber));
-            Assert.Equal(new[] { 0.99, 2.99, 5.99 }, items.Select(i => i.price));
-            try
-            {
-                paid.SetValue(null, true);
-                game.Run("tap Canvas/ButtonPanel/ShopButton");
-                game.Wait(0.5f);
-                game.Run("tap Canvas/ShopPanel/Buy2");
-            }
-            finally
-            {
-                paid.SetValue(null, false);
-            }
-            Assert.Equal(21, PlayerPrefs.GetInt("HintNum"));
-            Assert.Contains("BillingStore: purchase hint_20 paid", game.Log.ToString());
-            Assert.Contains("Umeng: pay 2.99 from AppStore for 20 coins", game.Log.ToString());
-        }
-    }
 }
