@@ -97,8 +97,6 @@ namespace UnityEngine
         volatile bool done;
         byte[] bytes;
 
-        public string error;
-
         public WWW(string url)
         {
             new Thread(() =>
@@ -107,17 +105,14 @@ namespace UnityEngine
                 {
                     using (var client = new WebClient()) bytes = client.DownloadData(url);
                 }
-                catch (Exception e)
+                catch (WebException)
                 {
-                    error = e.Message;
                 }
                 done = true;
             }).Start();
         }
 
         public bool isDone { get { return done; } }
-
-        public byte[] bytesData { get { return bytes; } }
 
         public Texture2D texture
         {
@@ -157,8 +152,6 @@ namespace UnityEngine
         }
 
         public bool isPlaying { get { return current != null; } }
-
-        public string playingClip { get { return current; } }
 
         public bool IsPlaying(string name) { return current == name; }
 

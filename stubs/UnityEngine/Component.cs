@@ -31,7 +31,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
         public void SendMessage(string methodName) { owner.SendMessage(methodName); }
@@ -69,11 +68,6 @@ namespace UnityEngine
             Engine.invokes.Add(new Engine.PendingInvoke { target = this, method = methodName, due = Time.time + time });
         }
 
-        public void CancelInvoke()
-        {
-            Engine.invokes.RemoveAll(i => i.target == this);
-        }
-
         public void CancelInvoke(string methodName)
         {
             Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName);
@@ -99,20 +93,6 @@ namespace UnityEngine
             Engine.coroutines.RemoveAll(c => c.routine == routine);
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            Engine.coroutines.Remove(routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Engine.coroutines.RemoveAll(c => c.owner == this);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
     }
 
     public sealed class Coroutine

@@ -17,8 +17,6 @@ namespace UnityEngine
 
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -62,11 +60,6 @@ namespace UnityEngine
                 if (c is T && !c.destroyed) return (T)(object)c;
             }
             return default(T);
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
         }
 
         public T[] GetComponents<T>()

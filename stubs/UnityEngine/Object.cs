@@ -77,19 +77,9 @@ namespace UnityEngine
             return null;
         }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Instantiate((Object)original, null);
-        }
-
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
             return (T)Instantiate((Object)original, parent);
-        }
-
-        public static Object Instantiate(Object original)
-        {
-            return Instantiate(original, null);
         }
 
         /// <summary>
@@ -99,7 +89,6 @@ namespace UnityEngine
         public static Object Instantiate(Object original, Transform parent)
         {
             GameObject source = original as GameObject;
-            if (source == null && original is Component) source = ((Component)original).gameObject;
             if (source == null) throw new ArgumentException("Instantiate: nothing to copy");
 
             var map = new Dictionary<Object, Object>();
@@ -121,7 +110,6 @@ namespace UnityEngine
                 Engine.suppressLifecycle = suppressed;
             }
             if (!suppressed && copy.activeInHierarchy) Engine.Activate(copy);
-            if (original is Component) return map[original];
             return copy;
         }
 

@@ -16,7 +16,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get { return Engine.unscaledDeltaTime; } }
         public static float time { get { return Engine.time; } }
         public static float realtimeSinceStartup { get { return Engine.realtime; } }
-        public static int frameCount { get { return Engine.frameCount; } }
     }
 
     public static class Debug
@@ -114,12 +113,6 @@ namespace UnityEngine
         public static void DeleteKey(string key)
         {
             if (Values.Remove(key)) Save();
-        }
-
-        public static void DeleteAll()
-        {
-            Values.Clear();
-            Save();
         }
     }
 

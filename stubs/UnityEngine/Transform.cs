@@ -73,17 +73,6 @@ namespace UnityEngine
             parentTransform.children.Add(this);
         }
 
-        public int GetSiblingIndex()
-        {
-            return parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
-        }
-
-        public Vector3 localPosition
-        {
-            get { return localPoint; }
-            set { localPoint = value; }
-        }
-
         public Vector3 position
         {
             get { return parentTransform == null ? (Vector3)localPoint : parentTransform.position + (Vector3)localPoint; }

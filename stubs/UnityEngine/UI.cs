@@ -26,10 +26,7 @@ namespace UnityEngine.UI
 
     public class Button : MonoBehaviour { }
 
-    public class Shadow : MonoBehaviour
-    {
-        public Color effectColor = Color.black;
-    }
+    public class Shadow : MonoBehaviour { }
 
     public class CanvasScaler : MonoBehaviour
     {
