@@ -8,6 +8,7 @@ public class DGParamManager : Singleton<DGParamManager> {
     private DGParamsData paramsData;
 
     void Awake(){
+        paramsData = GetDefaultParams();
         InitialParams();
     }
 

@@ -223,6 +223,7 @@ public class GameManager : MonoBehaviour
         }
 
 
+        SelectedCell = null;
         palace = UIManager.manager.GamePanel.GetComponentInChildren<PalaceScript>();
         GameData.operationMode = OperationMode.pen;
         GameData.IsGengarLocalGame = false;
@@ -342,9 +343,10 @@ public class GameManager : MonoBehaviour
             SelectedCell.transform.Find("Image").SetAsLastSibling();//因为有时候图片不是最后一个。层级需要设置。
             if (JudgResultOfGame(SelectedCell.CellX, SelectedCell.CellY, SelectedCell.thePalace, num))//判断正确
             {
+                if (SelectedCell.BlockNum == 0)
+                    GameData.SpaceNum--;
                 SelectedCell.BlockNum = num;
                 SelectedCell.AddBlockTrueAnswer(Color.magenta);
-                GameData.SpaceNum--;
                 Debug.Log("剩余空格数" + GameData.SpaceNum);
                 //显示胜利面板
                 if (GameData.SpaceNum <= 0)
@@ -861,6 +863,7 @@ public class GameManager : MonoBehaviour
             GameData.data.CellIsTure = false;
             return null;
         }
+        GameData.data.CellIsTure = true;
         string[] subSeed = seed.Split('!');
 
         string[] firstPart = subSeed[0].Split('$');
@@ -885,7 +888,7 @@ public class GameManager : MonoBehaviour
             {
                 firstPart[i] = Parts[0];
             }
-            string stringValue = StringTransform.i64ToInt(firstPart[i]).ToString();
+            string stringValue = firstPart[i] == string.Empty ? string.Empty : StringTransform.i64ToInt(firstPart[i]).ToString();
             if (preZore > 0)
             {
                 for (int j = 0; j < preZore; j++)
@@ -923,7 +926,6 @@ public class GameManager : MonoBehaviour
         }
 
 
-        GameData.data.CellIsTure = true;
         GameData.data.Cell_startingGrid = startValue;
         return value;
 

@@ -149,6 +149,19 @@ public class GameJobTests
             Assert.Equal("1342/4213/2134/3421", Board());
             Assert.True(game.Active("Canvas/GameOverPanel"));
         }
+        // 1 . . . / . . 1 3 / 2 1 3 4 / 3 4 2 1: r1c2 takes 2 or 3 without a clash; a change counts the cell once.
+        using (TestGame game = TestGame.Start())
+        {
+            game.Run("send ScriptsContainer GetCellNum 0$Po$2*N$hW$1d!U+$BB1$hW$1d");
+            game.Wait(0.5f);
+            game.Run("tap Canvas/InvitedPanel/PlayButton");
+            game.Wait(3f);
+            game.Run("tap r1c2", "tap n2");
+            game.Wait(0.5f);
+            game.Run("tap n3");
+            Assert.Equal(3, Cell(game, "r1c2").BlockNum);
+            Assert.Equal(4, GameData.SpaceNum);
+        }
     }
 
     [Fact]
@@ -349,6 +362,8 @@ public class GameJobTests
             Assert.Equal(new[] { 1, 2 }, Cell(game, empty[1]).SignNum);
             Assert.Equal(empty.Count - 1, GameData.SpaceNum);
             Assert.InRange(GameData.OverTimeFloat, time + 2000f, time + 3000f);
+            game.Run("tap n4");
+            Assert.Equal(board, Board());
 
             Home(game);
             game.Run("tap Canvas/MenuPanel/Palace4");
@@ -514,11 +529,6 @@ public class GameJobTests
             Home(game);
             game.Run("send ScriptsContainer GetCellNum 0$QS$1*DV!U+$BB1");
             game.Wait(0.5f);
-            Assert.True(game.Active("Canvas/InvitedPanel/NotPlayButton"));
-            game.Run("tap Canvas/InvitedPanel/NotPlayButton");
-            Assert.Equal("种子号错误", Text(game, "Canvas/ToastPanel/ToastText"));
-            game.Run("tap Canvas/InvitedPanel/CloseButton");
-            game.Wait(0.5f);
             Assert.False(game.Active("Canvas/InvitedPanel"));
 
             PlayerPrefs.SetInt("UserIsFirstPlayGame", 1);
@@ -526,7 +536,12 @@ public class GameJobTests
             game.Wait(0.5f);
             game.Run("tap Canvas/DifficultyPanel/Seed");
             game.Wait(0.5f);
-            Assert.True(game.Active("Canvas/InvitedPanel"));
+            Assert.True(game.Active("Canvas/InvitedPanel/NotPlayButton"));
+            game.Run("tap Canvas/InvitedPanel/NotPlayButton");
+            Assert.Equal("种子号错误", Text(game, "Canvas/ToastPanel/ToastText"));
+            game.Run("tap Canvas/InvitedPanel/CloseButton");
+            game.Wait(0.5f);
+            Assert.False(game.Active("Canvas/InvitedPanel"));
         }
     }
 }

@@ -396,6 +396,23 @@ public class MenuJobTests
             Assert.Contains("当前版本:1.0", game.Log.ToString());
             Assert.Equal(2, Singleton<DGParamManager>.Instance.GetParam_Int(DGParamsType.InterCount));
         }
+        // An answer that comes late: the defaults serve until it comes, then the answer.
+        var late = new TcpListener(IPAddress.Loopback, 0);
+        late.Start();
+        using (TestGame game = TestGame.Start(paramsUrl: "http://127.0.0.1:" + ((IPEndPoint)late.LocalEndpoint).Port + "/", answered: false))
+        {
+            game.NewGame(4, 1);
+            Assert.True(game.Active("Canvas/GamePanel"));
+            Assert.Contains("当前版本:1.0", game.Log.ToString());
+            using (TcpClient client = late.AcceptTcpClient())
+            {
+                byte[] answer = System.Text.Encoding.UTF8.GetBytes("HTTP/1.0 200 OK\r\nConnection: close\r\n\r\n{\"dataList\":[{\"name\":\"InterCount\",\"value\":\"5\"}]}");
+                client.GetStream().Write(answer, 0, answer.Length);
+            }
+            game.WaitForParams();
+            Assert.Equal(5, Singleton<DGParamManager>.Instance.GetParam_Int(DGParamsType.InterCount));
+        }
+        late.Stop();
     }
 
     [Fact]

@@ -123,7 +123,14 @@ public class RuleTests
                 game.Run("tap Canvas/InvitedPanel/CloseButton");
                 game.Wait(0.5f);
             }
-            foreach (string bad in new[] { "3$AB", "x$AB!CD" })
+            // A row with no givens ("4*") reads back as four zeros.
+            game.Run("send ScriptsContainer GetCellNum 4$2*i$4*$BBo$1*Es!hW$1d$BB1$U+");
+            Assert.True(GameData.data.CellIsTure);
+            Assert.Equal(new int[4], Enumerable.Range(0, 4).Select(c => GameData.data.Cell_gridValue[1, c]));
+            game.Run("tap Canvas/InvitedPanel/CloseButton");
+            game.Wait(0.5f);
+            // The last one's first row decodes to five digits on a 4x4 board.
+            foreach (string bad in new[] { "3$AB", "x$AB!CD", "0$QSA$1*DV$g4$1J!U+$BB1$hW$1d" })
             {
                 game.Run("send ScriptsContainer GetCellNum " + bad);
                 Assert.False(GameData.data.CellIsTure);

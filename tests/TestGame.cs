@@ -22,8 +22,11 @@ public sealed class TestGame : IDisposable
     public readonly StringWriter Log = new StringWriter();
     public Session Session;
 
-    /// <summary>A new app launch; prefs (key, value) are kept before it starts, as an earlier run left them.</summary>
-    public static TestGame Start(int width = 750, int height = 1334, string paramsUrl = null, params object[] prefs)
+    /// <summary>
+    /// A new app launch; prefs (key, value) are kept before it starts, as an earlier run left them. Without answered
+    /// it does not wait for the params' answer.
+    /// </summary>
+    public static TestGame Start(int width = 750, int height = 1334, string paramsUrl = null, bool answered = true, params object[] prefs)
     {
         var game = new TestGame();
         Environment.SetEnvironmentVariable("DGPARAMS_URL", paramsUrl ?? ParamsUrl);
@@ -37,14 +40,19 @@ public sealed class TestGame : IDisposable
         }
         game.Session = Session.Start(game.Folder, width, height);
         // The params come back on a thread: frames run until DGParamManager has logged them, then the Game scene.
-        for (int i = 0; i < 500 && !game.Log.ToString().Contains("获取在线参数"); i++)
-        {
-            game.Session.Wait(1f / 60);
-            Thread.Sleep(10);
-        }
+        if (answered) game.WaitForParams();
         // The Game scene loads at 1 s and the leaf follows 0.6 s later.
         game.Session.Wait(Math.Max(0.1f, 1.8f - Time.realtimeSinceStartup));
         return game;
+    }
+
+    public void WaitForParams()
+    {
+        for (int i = 0; i < 500 && !Log.ToString().Contains("获取在线参数"); i++)
+        {
+            Session.Wait(1f / 60);
+            Thread.Sleep(10);
+        }
     }
 
     public void Run(params string[] commands)

@@ -53,7 +53,7 @@ namespace Player
 
         public static GameObject Bind(GameObject go, GameObject target, string method, string arg = "")
         {
-            go.AddComponent<Button>();
+            if (go.GetComponent<Button>() == null) go.AddComponent<Button>();
             Click click = go.AddComponent<Click>();
             click.target = target;
             click.method = method;

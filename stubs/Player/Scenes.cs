@@ -173,7 +173,7 @@ namespace Player
             op.CellInfo = Label(over, "CellInfo", "");
             Btn(over, "HomeButton", canvas, "ReturnMenu", "", null, "Home");
             Btn(over, "NewGameButton", canvas, "Restart", "", null, "NewGame");
-            Btn(over, "ShareButton", over, "ShareButton", "", null, "Share");
+            GameObject overShare = Btn(over, "ShareButton", over, "ShareButton", "", null, "Share");
             Btn(over, "CopyButton", over, "copyButton");
 
             GameObject share = Panel(canvas, "SharePanel", false, typeof(SharePanel));
@@ -186,6 +186,7 @@ namespace Player
             shp.CellInfo = Label(share, "CellInfo", "");
             Btn(share, "ShareButton", share, "SharebuttonOnClick", "", null, "Share");
             Btn(share, "CloseButton", share, "SetActive", "false");
+            Bind(overShare, share, "SetActive", "true");
 
             GameObject promat = ui.PromatPanel = Panel(canvas, "PromatPanel", false, typeof(PromatPanel));
             PromatPanel pr = Get<PromatPanel>(promat);

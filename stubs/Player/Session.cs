@@ -208,10 +208,10 @@ namespace Player
             EngineHost.SetMousePosition(go.transform.position);
             EngineHost.PointerDown(go);
             EngineHost.PointerUp(go);
-            Click click = go.GetComponent<Click>();
+            Click[] clicks = go.GetComponents<Click>();
             Button button = go.GetComponent<Button>();
-            if (click != null && button.enabled) click.Fire();
-            else if (click != null) Print("(" + go.name + " is disabled)");
+            if (clicks.Length > 0 && !button.enabled) Print("(" + go.name + " is disabled)");
+            else foreach (Click click in clicks) click.Fire();
             EngineHost.ReleaseMouse();
             Frame();
         }

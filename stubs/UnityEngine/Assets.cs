@@ -105,7 +105,7 @@ namespace UnityEngine
                 {
                     using (var client = new WebClient()) bytes = client.DownloadData(url);
                 }
-                catch (WebException)
+                catch (Exception)
                 {
                 }
                 done = true;
