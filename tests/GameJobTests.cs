@@ -11,10 +11,10 @@ public class GameJobTests
     const string Seed = "0$QS$1*DV$g4$1J!U+$BB1$hW$1d";
     const string Bar = "Canvas/GamePanel/PalaceUperParent(Clone)/PalaceUper/TimeGround/";
 
-    static TestGame Seeded(params object[] prefs)
+    static TestGame Seeded(string seed = Seed, params object[] prefs)
     {
         TestGame game = TestGame.Start(prefs: prefs);
-        game.Run("send ScriptsContainer GetCellNum " + Seed);
+        game.Run("send ScriptsContainer GetCellNum " + seed);
         game.Wait(0.5f);
         game.Run("tap Canvas/InvitedPanel/PlayButton");
         game.Wait(3f);
@@ -150,12 +150,8 @@ public class GameJobTests
             Assert.True(game.Active("Canvas/GameOverPanel"));
         }
         // 1 . . . / . . 1 3 / 2 1 3 4 / 3 4 2 1: r1c2 takes 2 or 3 without a clash; a change counts the cell once.
-        using (TestGame game = TestGame.Start())
+        using (TestGame game = Seeded("0$Po$2*N$hW$1d!U+$BB1$hW$1d"))
         {
-            game.Run("send ScriptsContainer GetCellNum 0$Po$2*N$hW$1d!U+$BB1$hW$1d");
-            game.Wait(0.5f);
-            game.Run("tap Canvas/InvitedPanel/PlayButton");
-            game.Wait(3f);
             game.Run("tap r1c2", "tap n2");
             game.Wait(0.5f);
             game.Run("tap n3");
@@ -212,7 +208,7 @@ public class GameJobTests
     [Fact]
     public void HintFillsTheAnswerAndCostsOne()
     {
-        using (TestGame game = Seeded("HintNum", 1))
+        using (TestGame game = Seeded(Seed, "HintNum", 1))
         {
             game.Run("tap hint");
             Assert.Contains("请选中一个单元格", game.Log.ToString());
@@ -262,7 +258,7 @@ public class GameJobTests
     [Fact]
     public void TimerRunsWhilePlayingAndTheHintCountFollows()
     {
-        using (TestGame game = Seeded("HintNum", 2))
+        using (TestGame game = Seeded(Seed, "HintNum", 2))
         {
             float start = GameData.OverTimeFloat;
             game.Wait(2f);
