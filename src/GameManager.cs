@@ -135,8 +135,8 @@ public class GameManager : MonoBehaviour
 
     public void StartCreatCellCoroutine()
     {
-        StopCoroutine(StartFillTable());
-        StartCoroutine(StartFillTable());
+        StopCoroutine("StartFillTable");
+        StartCoroutine("StartFillTable");
 
         GameData.IsGuidingMode = false;
     }
@@ -942,7 +942,7 @@ public class GameManager : MonoBehaviour
                 "异常！不能重复对一个单元格进行赋值！");
         if (cell.Candidate.Count == 0)
             return false;
-        series = random.Next(0, cell.Candidate.Count - 1);
+        series = random.Next(0, cell.Candidate.Count);
         setValueCount++;
         cell.Value = cell.Candidate[series];
         cell.Candidate.RemoveAt(series);
@@ -1201,22 +1201,25 @@ public class GameManager : MonoBehaviour
 
         for (int i = 0; i < _aStartingGrid.GetLength(0); i++)
         {
-            if (gridVaule.GetLength(0) == 4)
-            {
-                list = new List<int> { 1, 2, 3, 4 };
-            }
-            else if (gridVaule.GetLength(0) == 6)
-            {
-                list = new List<int> { 1, 2, 3, 4, 5, 6 };
-            }
-            else if (gridVaule.GetLength(0) == 9)
-            {
-                list = new List<int> { 1, 2, 3, 4, 5, 6, 7, 8, 9 };
-            }
+            GenerateFaild = false;
+            //重填本行及以下各行前恢复为题目原值
+            Array.Copy(gridVaule, i * gridVaule.GetLength(1), _aStartingGrid, i * gridVaule.GetLength(1), gridVaule.Length - i * gridVaule.GetLength(1));
             for (int j = 0; j < _aStartingGrid.GetLength(0); j++)
             {
                 if (gridVaule[i, j] == 0)
                 {
+                    if (gridVaule.GetLength(0) == 4)
+                    {
+                        list = new List<int> { 1, 2, 3, 4 };
+                    }
+                    else if (gridVaule.GetLength(0) == 6)
+                    {
+                        list = new List<int> { 1, 2, 3, 4, 5, 6 };
+                    }
+                    else if (gridVaule.GetLength(0) == 9)
+                    {
+                        list = new List<int> { 1, 2, 3, 4, 5, 6, 7, 8, 9 };
+                    }
 
                     for (int k = 0; k < list.Count; k++)
                     {
@@ -1246,7 +1249,7 @@ public class GameManager : MonoBehaviour
                         }
                         else
                         {
-                            i = 0;
+                            i = -1;
                         }
                         break;
                     }

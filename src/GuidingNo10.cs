@@ -10,7 +10,7 @@ public class GuidingNo10 : MonoBehaviour {
     Animation ani;
 
 	// Use this for initialization
-	void Start () {
+	void Awake () {
         ani = gameObject.transform.GetComponent<Animation>();
 	}
 

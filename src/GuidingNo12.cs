@@ -10,7 +10,7 @@ public class GuidingNo12 : MonoBehaviour {
     Animation ani;
 
     // Use this for initialization
-    void Start () {
+    void Awake () {
         ani = gameObject.transform.GetComponent<Animation>();
 	}
 

@@ -11,7 +11,7 @@ public class GuidingNo4 : MonoBehaviour
     Animation ani;
 
     // Use this for initialization
-    void Start()
+    void Awake()
     {
         ani = gameObject.transform.GetComponent<Animation>();
     }

@@ -53,6 +53,8 @@ public class HttpUtils : MonoBehaviour
             Stream tResponseStream = response.GetResponseStream();
             StreamReader tStreamReader = new StreamReader(tResponseStream, Encoding.GetEncoding("utf-8"));
             result = tStreamReader.ReadToEnd();
+            tStreamReader.Close();
+            response.Close();
         }
         catch
         {
@@ -115,6 +117,8 @@ public class HttpUtils : MonoBehaviour
                 Stream tResponseStream = response.GetResponseStream();
                 StreamReader tStreamReader = new StreamReader(tResponseStream, Encoding.GetEncoding("utf-8"));
                 result = tStreamReader.ReadToEnd();
+                tStreamReader.Close();
+                response.Close();
             }
             catch
             {
@@ -140,7 +144,7 @@ public class HttpUtils : MonoBehaviour
             {
                 hasFirstParam = true;
             }
-            paramString += (pair.Key + "=" + pair.Value);
+            paramString += (pair.Key + "=" + Uri.EscapeDataString(pair.Value));
         }
 
         return paramString;

@@ -69,7 +69,7 @@ public class ItemsData : MonoBehaviour
                 tDisplayName = xe.SelectSingleNode("DisplayName").FirstChild.Value;
             }
             int tCurrencyNumber = int.Parse(xe.SelectSingleNode("CurrencyNumber").FirstChild.Value);
-            double tPrice = double.Parse( xe.SelectSingleNode("Price").FirstChild.Value);
+            double tPrice = double.Parse( xe.SelectSingleNode("Price").FirstChild.Value, System.Globalization.CultureInfo.InvariantCulture);
             string tDesctription = string.Empty;
             if (xe.SelectSingleNode("Description").FirstChild != null)
             {

@@ -146,7 +146,9 @@ public class Language : MonoBehaviour
         WWW www = new WWW(iconUrl);
         yield return www;
         Sprite sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), Vector2.one * 0.5f);
-        PushGameIcon = sprite;
+        if (string.IsNullOrEmpty(www.error))
+            PushGameIcon = sprite;
+        www.Dispose();
         yield return null;
     }
 

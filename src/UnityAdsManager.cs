@@ -88,6 +88,9 @@ public class UnityAdsManager : MonoBehaviour,ISDKManager {
             Singleton<SDKController>.Instance.TempCloseAudio();
 
         }
+        else if(callBack != null) {
+            callBack(false);
+        }
     }
 
     public void ShowInterAds(System.Action callBack = null) {
@@ -101,6 +104,9 @@ public class UnityAdsManager : MonoBehaviour,ISDKManager {
 
             Singleton<SDKController>.Instance.TempCloseAudio();
 
+        }
+        else if(callBack != null) {
+            callBack();
         }
     }
 

@@ -30,6 +30,9 @@ public class VungleSDKManager : MonoBehaviour,ISDKManager {
             Singleton<SDKController>.Instance.TempCloseAudio();
 
         }
+        else if(callBack != null) {
+            callBack(false);
+        }
     }
 
     public void PlayInterAd(System.Action callBack = null) {
@@ -41,6 +44,9 @@ public class VungleSDKManager : MonoBehaviour,ISDKManager {
             Vungle.playAd(vungleOptions, SDKData.placementsID[1]);
 
             Singleton<SDKController>.Instance.TempCloseAudio();
+        }
+        else if(callBack != null) {
+            callBack();
         }
     }
 

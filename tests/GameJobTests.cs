@@ -477,6 +477,16 @@ public class GameJobTests
             Assert.Equal(0, GameData.HintNum);
             Assert.False(game.Active("Canvas/ShopPanel"));
             Assert.False(game.Active("Canvas/GuidingPanel"));
+            // The page scripts GuidingNo4, 10 and 12 play their show clip the first time their page opens.
+            foreach (Type script in new[] { typeof(GuidingNo4), typeof(GuidingNo10), typeof(GuidingNo12) })
+            {
+                var guidingPage = new GameObject(script.Name);
+                guidingPage.SetActive(false);
+                guidingPage.AddComponent<Animation>().AddClip("GuidingNo1", 0.4f);
+                guidingPage.AddComponent(script);
+                guidingPage.SetActive(true);
+                Assert.True(guidingPage.GetComponent<Animation>().IsPlaying("GuidingNo1"));
+            }
         }
     }
 

@@ -295,6 +295,19 @@ public class MenuJobTests
             game.Run("send ScriptsContainer ADSManager.ShowInterAds");
             Assert.Contains("Vungle: showing ad YOUR_VUNGLE_INTER_PLACEMENT", game.Log.ToString());
             game.Wait(3.5f);
+            // A network asked again before its next ad is ready answers at once.
+            var unity = game.Get<UnityAdsManager>("ScriptsContainer");
+            var vungle = game.Get<VungleSDKManager>("ScriptsContainer");
+            var answers = new List<string>();
+            unity.ShowVideoAds(null);
+            unity.ShowVideoAds(done => answers.Add("unity video " + done));
+            unity.ShowInterAds(() => answers.Add("unity inter"));
+            vungle.PlayVideoAds(null);
+            vungle.PlayVideoAds(done => answers.Add("vungle video " + done));
+            vungle.PlayInterAd(null);
+            vungle.PlayInterAd(() => answers.Add("vungle inter"));
+            Assert.Equal(new[] { "unity video False", "unity inter", "vungle video False", "vungle inter" }, answers);
+            game.Wait(3.5f);
             game.NewGame(4, 1);
             Assert.Equal(1, Count(game, "AdMob: banner defaultBanner shown"));
             int removed = Count(game, "AdMob: banner defaultBanner removed");

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using Operation.DGParam.Manager;
 using UnityEngine;
 using UnityEngine.UI;
@@ -98,6 +99,13 @@ public class RuleTests
             for (int c = 0; c < 9; c++) open[1, c] = 0;
             Assert.Equal(2, Gm.SolveGrid(open));
             Assert.Equal(2, Gm.SolveGrid(new int[9, 9]));
+
+            // AnswerSudoku fills rows whose first blank has a single candidate, and tries a row again after a wrong pick.
+            int[,] puzzle = { { 0, 2, 0, 4 }, { 0, 4, 1, 2 }, { 2, 1, 4, 3 }, { 4, 3, 0, 0 } };
+            var answer = new Thread(() => { for (int i = 0; i < 20; i++) Gm.AnswerSudoku(puzzle); }) { IsBackground = true };
+            answer.Start();
+            Assert.True(answer.Join(10000));
+            Assert.Equal(new[,] { { 1, 2, 3, 4 }, { 3, 4, 1, 2 }, { 2, 1, 4, 3 }, { 4, 3, 2, 1 } }, Sol());
         }
     }
 

@@ -105,14 +105,23 @@ namespace UnityEngine
                 {
                     using (var client = new WebClient()) bytes = client.DownloadData(url);
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    error = e.Message;
                 }
                 done = true;
             }).Start();
         }
 
         public bool isDone { get { return done; } }
+
+        /// <summary>Null after a good download, else what went wrong.</summary>
+        public string error { get; private set; }
+
+        public void Dispose()
+        {
+            bytes = null;
+        }
 
         public Texture2D texture
         {

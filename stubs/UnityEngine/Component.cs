@@ -85,12 +85,15 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName)
         {
             MethodInfo m = Engine.FindMethod(GetType(), methodName, 0);
-            return StartCoroutine((IEnumerator)m.Invoke(this, null));
+            Coroutine coroutine = StartCoroutine((IEnumerator)m.Invoke(this, null));
+            coroutine.method = methodName;
+            return coroutine;
         }
 
-        public void StopCoroutine(IEnumerator routine)
+        /// <summary>Stops this behaviour's coroutines that StartCoroutine(string) started under that name.</summary>
+        public void StopCoroutine(string methodName)
         {
-            Engine.coroutines.RemoveAll(c => c.routine == routine);
+            Engine.coroutines.RemoveAll(c => c.owner == this && c.method == methodName);
         }
 
     }
@@ -99,6 +102,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
+        internal string method;
         internal object waitingFor;
     }
 
