@@ -35,7 +35,7 @@ public class GameData : MonoBehaviour {
 
     public static string CellNum;
 
-    public static bool IsGengarLocalGame;
+    public static bool IsLocalGame;
     public static bool isShareMode;
 
     public static bool IsGuidingMode;

@@ -115,7 +115,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void StartGame()
     {
-        GameData.IsGengarLocalGame = false;
+        GameData.IsLocalGame = false;
 
         GameData.IsGuidingMode = false;
         ClearGrid();
@@ -145,7 +145,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void StartLocalGame()
     {
-        GameData.IsGengarLocalGame = true;
+        GameData.IsLocalGame = true;
 
         GameData.IsGuidingMode = false;
 
@@ -190,7 +190,7 @@ public class GameManager : MonoBehaviour
         {
             palace = UIManager.manager.GamePanel.GetComponentInChildren<PalaceScript>();
             GameData.operationMode = OperationMode.pen;
-            GameData.IsGengarLocalGame = false;
+            GameData.IsLocalGame = false;
             GameData.ChallengeIsNew = false;
             return;
         }
@@ -226,7 +226,7 @@ public class GameManager : MonoBehaviour
         SelectedCell = null;
         palace = UIManager.manager.GamePanel.GetComponentInChildren<PalaceScript>();
         GameData.operationMode = OperationMode.pen;
-        GameData.IsGengarLocalGame = false;
+        GameData.IsLocalGame = false;
     }
 
     /// <summary>

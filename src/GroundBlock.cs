@@ -116,7 +116,7 @@ public class GroundBlock : PalaceParent, IPointerDownHandler, IPointerUpHandler
         {
             m_Text.text = BlockNum.ToString();
 
-            if (GameData.IsGengarLocalGame)
+            if (GameData.IsLocalGame)
             {
 
                 Invoke("CellAddAnima", 1f);
@@ -148,7 +148,7 @@ public class GroundBlock : PalaceParent, IPointerDownHandler, IPointerUpHandler
     public override void AddBlockFalseAnswer(Color color, int num)
     {
         m_Text.text = num.ToString();
-        if (GameData.IsGengarLocalGame)
+        if (GameData.IsLocalGame)
         {
 
             Invoke("CellAddAnima", 1f);

@@ -142,7 +142,7 @@ public class SDKController : Singleton<SDKController> {
         BillingStore.Purchase(unit.itemID, delegate (bool success) {
             SDKLog("购买" + unit.itemID + "结果:" + success, "SDKController");
             if(success) {
-                _umeng.UmentSDK_Pay(unit.price, unit.currencyNumber);
+                _umeng.UmengSDK_Pay(unit.price, unit.currencyNumber);
             }
             if(callBack != null) {
                 callBack(success);

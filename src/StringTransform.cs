@@ -212,13 +212,13 @@ public class StringTransform : MonoBehaviour
     public static string WeiJiaMiGuid(string texts)
     {
         string Guid = GenerateKey();
-        return (MD5Encrypt(texts, Guid) + "=" + Guid);
+        return (DESEncrypt(texts, Guid) + "=" + Guid);
     }
 
     public static string WeiYiJieMiGuid(string texts)
     {
         string[] Texts = texts.Split(new char[] { '=' }, 2);
-        return MD5Decrypt(Texts[0], Texts[1]); ;
+        return DESDecrypt(Texts[0], Texts[1]); ;
     }
 
     /// <summary>
@@ -239,7 +239,7 @@ public class StringTransform : MonoBehaviour
     /// <param name="pToEncrypt">待加密的字符串</param>
     /// <param name="sKey">加密密钥,要求为8位</param>
     /// <returns>返回16进制表示的加密字符串</returns>
-    public static string MD5Encrypt(string pToEncrypt, string sKey)
+    public static string DESEncrypt(string pToEncrypt, string sKey)
     {
         //数据加密标准 (DES) 加密算法是一种使用密钥加密的块算法，1977 年被美国联邦政府的国家标准局确定为联邦资料处理标准（FIPS），随后在国际上广泛流传开来。
         DESCryptoServiceProvider des = new DESCryptoServiceProvider();
@@ -265,7 +265,7 @@ public class StringTransform : MonoBehaviour
     /// <param name="pToDecrypt">待解密的字符串</param>
     /// <param name="sKey">解密密钥,要求为8位,和加密密钥相同</param>
     /// <returns>返回解密后的字符串</returns>
-    public static string MD5Decrypt(string pToDecrypt, string sKey)
+    public static string DESDecrypt(string pToDecrypt, string sKey)
     {
         //数据加密标准 (DES) 加密算法是一种使用密钥加密的块算法，1977 年被美国联邦政府的国家标准局确定为联邦资料处理标准（FIPS），随后在国际上广泛流传开来。
         DESCryptoServiceProvider des = new DESCryptoServiceProvider();

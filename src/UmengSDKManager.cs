@@ -30,12 +30,12 @@ public class UmengSDKManager : MonoBehaviour,ISDKManager {
     }
 
     // cash 付费的金额     diamonds 购买钻石的数量
-    public void UmentSDK_Pay(double cash, double diamonds) {
+    public void UmengSDK_Pay(double cash, double diamonds) {
         Umeng.GA.Pay(cash, Umeng.GA.PaySource.AppStore, diamonds);
     }
 
     // cash 付费金额      productID 商品ID    amount购买商品的数量(如果不止买了一个商品)     price 商品的价格
-    public void UmentSDK_Pay(double cash, string productID, int amount, double price) {
+    public void UmengSDK_Pay(double cash, string productID, int amount, double price) {
         Umeng.GA.Pay(cash, Umeng.GA.PaySource.GooglePlay, productID, amount, price);
     }
 
