@@ -93,8 +93,8 @@ public class ChallengePanel : MonoBehaviour
         for (int i = 1; i <= TheMonthHaveDays; i++)
         {
             GameObject DateItemObj = Instantiate(Resources.Load("Prefabs/Item"), DateParent.transform) as GameObject;
-            DateItem datetime = DateItemObj.GetComponent<DateItem>();
-            datetime.Date = i;
+            DateItem item = DateItemObj.GetComponent<DateItem>();
+            item.Date = i;
             //获取信息是否签到
             string theDateState = PlayerPrefs.GetString(DateTime.Now.Year + "/" + DateTime.Now.Month + "/" + i, DateItemState.WillSign.ToString());
             
@@ -104,29 +104,29 @@ public class ChallengePanel : MonoBehaviour
                 //判断这个日期是否过去
                 if(DateTime.Now.Day > i)
                 {
-                    datetime.itemState = DateItemState.NoSign;
+                    item.itemState = DateItemState.NoSign;
                 }
                 else if(DateTime.Now.Day == i)//是否是今天
                 {
-                    datetime.itemState = DateItemState.TodaySign;
+                    item.itemState = DateItemState.TodaySign;
                 }
                 else
                 {
                     //都不是，应该是将来 
-                    datetime.itemState = DateItemState.WillSign;
+                    item.itemState = DateItemState.WillSign;
                 }
             }
             else if(theDateState == DateItemState.YesSign.ToString())
             {
                 //记录过日期信息
-                datetime.itemState = DateItemState.YesSign;
+                item.itemState = DateItemState.YesSign;
             }
 
             //赋值信息
-            datetime.SetItemInfo();
+            item.SetItemInfo();
 
             //将黑块挑战赋值
-            dateItem[i - 1] = datetime;
+            dateItem[i - 1] = item;
         }
         //设置UI信息
        SetUIInfo();

@@ -549,9 +549,9 @@ public class GameManager : MonoBehaviour
 
         GetBackGround();
 
-        TextAsset palcae_ = Resources.Load("subject/" + GameData.gameMode.ToString() + "/" + GameData.gameDifficulty.ToString() + "/" + GameData.SeedNumber) as TextAsset;
+        TextAsset palaceText = Resources.Load("subject/" + GameData.gameMode.ToString() + "/" + GameData.gameDifficulty.ToString() + "/" + GameData.SeedNumber) as TextAsset;
 
-        string[] data = palcae_.text.Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
+        string[] data = palaceText.text.Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
 
         _aGridValue = new int[data.Length, data.Length];
         for (int i = 0; i < data.Length; i++)
@@ -800,7 +800,7 @@ public class GameManager : MonoBehaviour
             }
 
             //记录0的个数
-            int preZore = 0;
+            int preZero = 0;
             for (int j = 0; j < gridLine.Length; j++)
             {
                 if (gridLine[j] != '0')
@@ -809,7 +809,7 @@ public class GameManager : MonoBehaviour
                 }
                 else
                 {
-                    preZore++;
+                    preZero++;
                     continue;
                 }
             }
@@ -818,9 +818,9 @@ public class GameManager : MonoBehaviour
 
             if (i == _aGridValue.GetLength(0) - 1)
             {
-                if (preZore > 0)
+                if (preZero > 0)
                 {
-                    mySeed = mySeed + preZore.ToString() + "*" + StringTransform.IntToi64(newGridLine);
+                    mySeed = mySeed + preZero.ToString() + "*" + StringTransform.IntToi64(newGridLine);
                 }
                 else
                 {
@@ -830,9 +830,9 @@ public class GameManager : MonoBehaviour
             }
             else
             {
-                if (preZore > 0)
+                if (preZero > 0)
                 {
-                    mySeed = mySeed + preZore.ToString() + "*" + StringTransform.IntToi64(newGridLine) + "$";
+                    mySeed = mySeed + preZero.ToString() + "*" + StringTransform.IntToi64(newGridLine) + "$";
                 }
                 else
                 {
@@ -878,10 +878,10 @@ public class GameManager : MonoBehaviour
         for (int i = 1; i < firstPart.Length; i++)
         {
             string[] Parts = firstPart[i].Split('*');
-            int preZore = 0;
+            int preZero = 0;
             if (Parts.Length > 1)
             {
-                preZore = int.Parse(Parts[0]);
+                preZero = int.Parse(Parts[0]);
                 firstPart[i] = Parts[1];
             }
             else
@@ -889,9 +889,9 @@ public class GameManager : MonoBehaviour
                 firstPart[i] = Parts[0];
             }
             string stringValue = firstPart[i] == string.Empty ? string.Empty : StringTransform.i64ToInt(firstPart[i]).ToString();
-            if (preZore > 0)
+            if (preZero > 0)
             {
-                for (int j = 0; j < preZore; j++)
+                for (int j = 0; j < preZero; j++)
                 {
                     stringValue = "0" + stringValue;
                 }
@@ -1006,7 +1006,7 @@ public class GameManager : MonoBehaviour
     private bool FillCell(Cell[,] table, int index)
     {
         RelativeCellMethod Remove = RemoveCellCandidate;
-        RelativeCellMethod Recver = RecoverCellCandidate;
+        RelativeCellMethod Recover = RecoverCellCandidate;
 
         if (index >= CellLength * CellLength)
             return true;
@@ -1021,12 +1021,12 @@ public class GameManager : MonoBehaviour
             SetValue(table[index / CellLength, index % CellLength]);
             judge &= DealRelativeCell(Remove, table, index);
             if (!judge)
-                DealRelativeCell(Recver, table, index);
+                DealRelativeCell(Recover, table, index);
             else
             {
                 judge &= FillCell(table, index + 1);
                 if (!judge)
-                    DealRelativeCell(Recver, table, index);
+                    DealRelativeCell(Recover, table, index);
                 else
                     return true;
             }
@@ -1081,7 +1081,7 @@ public class GameManager : MonoBehaviour
     private bool SetUniqueCellCandidate(Cell[,] table, int i, int j, int index)
     {
         RelativeCellMethod Remove = RemoveCellCandidate;
-        RelativeCellMethod Recver = RecoverCellCandidate;
+        RelativeCellMethod Recover = RecoverCellCandidate;
         bool judge = true;
 
         if (table[i, j].Value == 0 && table[i, j].Candidate.Count == 1)
@@ -1092,7 +1092,7 @@ public class GameManager : MonoBehaviour
 
             if (!judge)
             {
-                DealRelativeCell(Recver, table, i * CellLength + j);
+                DealRelativeCell(Recover, table, i * CellLength + j);
                 table[i, j].Candidate.Add(circs);
                 judge = false;
             }
@@ -1186,15 +1186,15 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    public void AnswerSudoku(int[,] gridVaule)
+    public void AnswerSudoku(int[,] gridValue)
     {
-        _aStartingGrid = new int[gridVaule.GetLength(0), gridVaule.GetLength(1)];
+        _aStartingGrid = new int[gridValue.GetLength(0), gridValue.GetLength(1)];
 
-        for (int i = 0; i < gridVaule.GetLength(0); i++)
+        for (int i = 0; i < gridValue.GetLength(0); i++)
         {
-            for (int j = 0; j < gridVaule.GetLength(1); j++)
+            for (int j = 0; j < gridValue.GetLength(1); j++)
             {
-                _aStartingGrid[i, j] = gridVaule[i, j];
+                _aStartingGrid[i, j] = gridValue[i, j];
             }
         }
         List<int> list = new List<int> { 1, 2, 3, 4 };
@@ -1203,20 +1203,20 @@ public class GameManager : MonoBehaviour
         {
             GenerateFaild = false;
             //重填本行及以下各行前恢复为题目原值
-            Array.Copy(gridVaule, i * gridVaule.GetLength(1), _aStartingGrid, i * gridVaule.GetLength(1), gridVaule.Length - i * gridVaule.GetLength(1));
+            Array.Copy(gridValue, i * gridValue.GetLength(1), _aStartingGrid, i * gridValue.GetLength(1), gridValue.Length - i * gridValue.GetLength(1));
             for (int j = 0; j < _aStartingGrid.GetLength(0); j++)
             {
-                if (gridVaule[i, j] == 0)
+                if (gridValue[i, j] == 0)
                 {
-                    if (gridVaule.GetLength(0) == 4)
+                    if (gridValue.GetLength(0) == 4)
                     {
                         list = new List<int> { 1, 2, 3, 4 };
                     }
-                    else if (gridVaule.GetLength(0) == 6)
+                    else if (gridValue.GetLength(0) == 6)
                     {
                         list = new List<int> { 1, 2, 3, 4, 5, 6 };
                     }
-                    else if (gridVaule.GetLength(0) == 9)
+                    else if (gridValue.GetLength(0) == 9)
                     {
                         list = new List<int> { 1, 2, 3, 4, 5, 6, 7, 8, 9 };
                     }
@@ -1390,7 +1390,7 @@ public class GameManager : MonoBehaviour
     {
         //空格的数量
         int blankNum = (CellLength * CellLength - _iMinGiven) / CellLength;
-        int extraInde = (CellLength * CellLength - _iMinGiven) % CellLength;
+        int extraNum = (CellLength * CellLength - _iMinGiven) % CellLength;
 
         for (int i = 0; i < _aGridValue.GetLength(0); i++)
         {
@@ -1426,8 +1426,8 @@ public class GameManager : MonoBehaviour
 
         }
 
-        int cout = 0;
-        while (cout < extraInde)
+        int count = 0;
+        while (count < extraNum)
         {
             int i = UnityEngine.Random.Range(0, _aGridValue.GetLength(0));
             int j = UnityEngine.Random.Range(0, _aGridValue.GetLength(1));
@@ -1436,7 +1436,7 @@ public class GameManager : MonoBehaviour
                 continue;
             }
             _aGridValue[i, j] = 0;
-            cout++;
+            count++;
         }
     }
     #endregion
@@ -2183,7 +2183,7 @@ public class GameManager : MonoBehaviour
 
     private void _generateSudoku()
     {
-        bool rsd = false;
+        bool isUnique = false;
         _aGridValue = new int[9, 9];
 
         while (true)
@@ -2216,9 +2216,9 @@ public class GameManager : MonoBehaviour
             int numSolutions = SolveGrid(_aGridValue);
 
             if (numSolutions == 1)
-                rsd = true;
+                isUnique = true;
 
-            if (rsd)
+            if (isUnique)
             {
                 generateSeed();
                 //赋予数据
@@ -2389,16 +2389,16 @@ public class GameManager : MonoBehaviour
             }
             else if (judgData[i].StartsWith("startingGrid"))
             {
-                string tempStartingGird = judgData[i].Replace("startingGrid", string.Empty).Trim();
-                Debug.Log("startingGrid\n" + tempStartingGird);
-                string[] tempStartingGirdData = tempStartingGird.Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
-                GameData.data.File_startingGrid = new int[tempStartingGirdData.Length, tempStartingGirdData.Length];
-                for (int j = 0; j < tempStartingGirdData.Length; j++)
+                string tempStartingGrid = judgData[i].Replace("startingGrid", string.Empty).Trim();
+                Debug.Log("startingGrid\n" + tempStartingGrid);
+                string[] tempStartingGridData = tempStartingGrid.Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
+                GameData.data.File_startingGrid = new int[tempStartingGridData.Length, tempStartingGridData.Length];
+                for (int j = 0; j < tempStartingGridData.Length; j++)
                 {
-                    string[] startingGirdLine = tempStartingGirdData[j].Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
-                    for (int k = 0; k < startingGirdLine.Length; k++)
+                    string[] startingGridLine = tempStartingGridData[j].Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
+                    for (int k = 0; k < startingGridLine.Length; k++)
                     {
-                        GameData.data.File_startingGrid[k, j] = int.Parse(startingGirdLine[k]);
+                        GameData.data.File_startingGrid[k, j] = int.Parse(startingGridLine[k]);
                     }
                 }
             }
@@ -2419,27 +2419,27 @@ public class GameManager : MonoBehaviour
             }
             else if (judgData[i].StartsWith("nowGrid"))
             {
-                string tempnowGird = judgData[i].Replace("nowGrid", string.Empty).Trim();
-                Debug.Log("nowGrid\n" + tempnowGird);
-                string[] tempnowGirdData = tempnowGird.Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
-                GameData.data.File_NowGrid = new int[tempnowGirdData.Length, tempnowGirdData.Length];
-                for (int j = 0; j < tempnowGirdData.Length; j++)
+                string tempNowGrid = judgData[i].Replace("nowGrid", string.Empty).Trim();
+                Debug.Log("nowGrid\n" + tempNowGrid);
+                string[] tempNowGridData = tempNowGrid.Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
+                GameData.data.File_NowGrid = new int[tempNowGridData.Length, tempNowGridData.Length];
+                for (int j = 0; j < tempNowGridData.Length; j++)
                 {
-                    string[] nowGirdLine = tempnowGirdData[j].Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
-                    for (int k = 0; k < nowGirdLine.Length; k++)
+                    string[] nowGridLine = tempNowGridData[j].Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
+                    for (int k = 0; k < nowGridLine.Length; k++)
                     {
-                        GameData.data.File_NowGrid[k, j] = int.Parse(nowGirdLine[k]);
+                        GameData.data.File_NowGrid[k, j] = int.Parse(nowGridLine[k]);
                     }
                 }
             }
             else if (judgData[i].StartsWith("sign"))//设置记号数组
             {
                 string tempSignData = judgData[i].Replace("sign", string.Empty).Trim();
-                string[] tempSignGirdData = tempSignData.Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
-                GameData.data.File_JudgInfo = new FileJudgData[tempSignGirdData.Length];
-                for (int j = 0; j < tempSignGirdData.Length; j++)
+                string[] tempSignGridData = tempSignData.Split(new string[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
+                GameData.data.File_JudgInfo = new FileJudgData[tempSignGridData.Length];
+                for (int j = 0; j < tempSignGridData.Length; j++)
                 {
-                    string[] signData = tempSignGirdData[j].Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] signData = tempSignGridData[j].Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
                     List<int> judgNums = new List<int>();
                     for (int k = 0; k < signData.Length; k++)
                     {

@@ -61,12 +61,12 @@ public class GroundBlock : PalaceParent, IPointerDownHandler, IPointerUpHandler
         {
             m_Image.gameObject.AddComponent<XTweenScale>();
         }
-        XTweenScale xx = m_Image.gameObject.GetComponent<XTweenScale>();
-        xx.from = Vector3.one;
-        xx.to = new Vector3(0.1f, 0.1f, 0.1f);
-        xx.duration = 0.2f;
+        XTweenScale tween = m_Image.gameObject.GetComponent<XTweenScale>();
+        tween.from = Vector3.one;
+        tween.to = new Vector3(0.1f, 0.1f, 0.1f);
+        tween.duration = 0.2f;
         Invoke("DeletCell", 0.2f);
-        Destroy(xx, 0.2f);
+        Destroy(tween, 0.2f);
     }
 
     public void DeletCell()
@@ -95,12 +95,12 @@ public class GroundBlock : PalaceParent, IPointerDownHandler, IPointerUpHandler
             m_Image.sprite = UIManager.manager.peopleGridGround;
         }
 
-        XTweenScale xx = m_Image.gameObject.GetComponent<XTweenScale>();
-        xx.from = new Vector3(0.1f, 0.1f, 0.1f);
-        xx.to = Vector3.one;
-        xx.duration = 0.2f;
+        XTweenScale tween = m_Image.gameObject.GetComponent<XTweenScale>();
+        tween.from = new Vector3(0.1f, 0.1f, 0.1f);
+        tween.to = Vector3.one;
+        tween.duration = 0.2f;
         m_Image.gameObject.SetActive(true);
-        Destroy(xx, 0.3f);
+        Destroy(tween, 0.3f);
     }
 
     //加入正确答案

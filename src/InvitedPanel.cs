@@ -54,10 +54,10 @@ public class InvitedPanel : MonoBehaviour {
         }
         if (GameData.data.CellIsTure)
         {
-            int temp = int.Parse(GameData.data.Cell_mode.ToString().Substring(6, 1));
+            int cellLength = int.Parse(GameData.data.Cell_mode.ToString().Substring(6, 1));
 
             Debug.Log("数组长度" + GameData.data.Cell_gridValue.Length);
-            if (GameData.data.Cell_gridValue.Length != temp * temp)
+            if (GameData.data.Cell_gridValue.Length != cellLength * cellLength)
             {
                 NotPlayButton.SetActive(true);
             }

@@ -70,12 +70,12 @@ public class ItemsData : MonoBehaviour
             }
             int tCurrencyNumber = int.Parse(xe.SelectSingleNode("CurrencyNumber").FirstChild.Value);
             double tPrice = double.Parse( xe.SelectSingleNode("Price").FirstChild.Value, System.Globalization.CultureInfo.InvariantCulture);
-            string tDesctription = string.Empty;
+            string tDescription = string.Empty;
             if (xe.SelectSingleNode("Description").FirstChild != null)
             {
-                tDesctription = xe.SelectSingleNode("Description").FirstChild.Value;
+                tDescription = xe.SelectSingleNode("Description").FirstChild.Value;
             }
-            tInfo.Add(tName, new ItemUnit(tItemID, tDisplayName, tCurrencyNumber, tPrice, tDesctription));
+            tInfo.Add(tName, new ItemUnit(tItemID, tDisplayName, tCurrencyNumber, tPrice, tDescription));
         }
         return tInfo;
     }

@@ -188,27 +188,27 @@ public class Language : MonoBehaviour
 
     public void Init()
     {
-        string english = "Chinese";
+        string languageName = "Chinese";
         switch (Lan)
         {
             case "zh":
-                english = "Chinese";
+                languageName = "Chinese";
                 break;
             case "en":
-                english = "English";
+                languageName = "English";
                 break;
             case "ja":
-                english = "English";
+                languageName = "English";
                 break;
             case "ko":
-                english = "English";
+                languageName = "English";
                 break;
             default:
-                english = "English";
+                languageName = "English";
                 break;
         }
-        Debug.Log("本地语言" + english);
-        XLocalization.language = english;
+        Debug.Log("本地语言" + languageName);
+        XLocalization.language = languageName;
     }
 
 

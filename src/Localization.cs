@@ -83,20 +83,20 @@ public class Localization : Singleton<Localization> {
     /// <returns></returns>
     public string GetLocalizationText(string localization_id)
     {
-        string localizaion_text = string.Empty;
-        localizationDic[curLanguage].TryGetValue(localization_id, out localizaion_text);
-        if (localizaion_text == null || localizaion_text == string.Empty)
+        string localizationText = string.Empty;
+        localizationDic[curLanguage].TryGetValue(localization_id, out localizationText);
+        if (localizationText == null || localizationText == string.Empty)
         {
-            localizationDic["en"].TryGetValue(localization_id, out localizaion_text);
+            localizationDic["en"].TryGetValue(localization_id, out localizationText);
         }
-        if (localizaion_text == null || localizaion_text == string.Empty)
+        if (localizationText == null || localizationText == string.Empty)
         {
             Debug.LogError("缺少本地化文件ID: " + localization_id);
-            localizaion_text = string.Empty;
+            localizationText = string.Empty;
         }
         //转换换行
-        localizaion_text = localizaion_text.Replace("\\n", System.Environment.NewLine);
-        return localizaion_text;
+        localizationText = localizationText.Replace("\\n", System.Environment.NewLine);
+        return localizationText;
     }
 
     /// <summary>
@@ -133,12 +133,12 @@ public class Localization : Singleton<Localization> {
         XMLNode xmlNode = r.read(content).children[0] as XMLNode;
         foreach (XMLNode langNode in xmlNode.children)//解析zh,en
         {
-            System.Collections.Generic.Dictionary<string, string> superDic = new System.Collections.Generic.Dictionary<string, string>();
+            System.Collections.Generic.Dictionary<string, string> textDic = new System.Collections.Generic.Dictionary<string, string>();
             foreach (XMLNode contentNode in langNode.children)//解析object1,object2
             {
-                superDic.Add(contentNode.tagName, contentNode.cdata);
+                textDic.Add(contentNode.tagName, contentNode.cdata);
             }
-            localizationDic.Add(langNode.attributes["id"], superDic);
+            localizationDic.Add(langNode.attributes["id"], textDic);
         }
     }
 

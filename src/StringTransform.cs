@@ -94,16 +94,16 @@ public class StringTransform : MonoBehaviour
     /// <summary>
     /// int to 64Str
     /// </summary>
-    /// <param name="xx"></param>
+    /// <param name="number"></param>
     /// <returns></returns>
-    public static string IntToi64(Int64 xx)
+    public static string IntToi64(Int64 number)
     {
         string returnStr = string.Empty;
-        while (xx >= 1)    // 进制求余法，求出的余数是64以内的数
+        while (number >= 1)    // 进制求余法，求出的余数是64以内的数
         {
-            int mod = Convert.ToInt16(xx - (xx / 64) * 64);
+            int mod = Convert.ToInt16(number - (number / 64) * 64);
             returnStr = Base64Code[mod] + returnStr;
-            xx = xx / 64;
+            number = number / 64;
         }
         return returnStr;
     }
@@ -111,14 +111,14 @@ public class StringTransform : MonoBehaviour
     /// <summary>
     /// 64Str to int
     /// </summary>
-    /// <param name="xx"></param>
+    /// <param name="str"></param>
     /// <returns></returns>
-    public static Int64 i64ToInt(string xx)
+    public static Int64 i64ToInt(string str)
     {
         Int64 returnInt = 0;
-        for (int i = xx.Length - 1; i >= 0; i--)
+        for (int i = str.Length - 1; i >= 0; i--)
         {
-            returnInt += _Base64Code[xx[xx.Length - 1 - i].ToString()] * Convert.ToInt64(Math.Pow(64, i));
+            returnInt += _Base64Code[str[str.Length - 1 - i].ToString()] * Convert.ToInt64(Math.Pow(64, i));
         }
 
         return returnInt;
