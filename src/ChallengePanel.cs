@@ -80,8 +80,7 @@ public class ChallengePanel : MonoBehaviour
     //获取本月有几天
     public int getTheMonthHaveDays()
     {
-        int theMonth = DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month);
-        return theMonth;
+        return DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month);
     }
 
     /// <summary>

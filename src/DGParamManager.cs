@@ -60,12 +60,12 @@ public class DGParamManager : Singleton<DGParamManager> {
     {
         foreach (DGParamUnit unit in paramsData.dataList)
         {
-            if (unit.name == pType.ToString())
+            if (unit.name == pType)
             {
                 return unit.value;
             }
         }
-        Debug.Log("在线参数列表中无该值=>"+pType.ToString());
+        Debug.Log("在线参数列表中无该值=>"+pType);
         return defaultVal;
     }
 
@@ -86,7 +86,7 @@ public class DGParamManager : Singleton<DGParamManager> {
     {
         foreach (DGParamUnit unit in paramsData.dataList)
         {
-            if (unit.name == pType.ToString())
+            if (unit.name == pType)
             {
                 int value;
                 if (int.TryParse(unit.value, out value))
@@ -95,12 +95,12 @@ public class DGParamManager : Singleton<DGParamManager> {
                 }
                 else
                 {
-                    Debug.Log("在线参数格式错误=>" + pType.ToString());
+                    Debug.Log("在线参数格式错误=>" + pType);
                     return defaultVal;
                 }
             }
         }
-        Debug.Log("在线参数列表中无该值=>" + pType.ToString());
+        Debug.Log("在线参数列表中无该值=>" + pType);
         return defaultVal;
     }
 

@@ -137,7 +137,7 @@ public class GameData : MonoBehaviour {
         /// iPhone 7,8(Retina4.7，屏幕倍率为2)  750 * 1334
         /// iPhone6,7,8 Plus(Retina5.5，屏幕倍率为3)  1125 * 1920
         /// iPhone X(Retina5.85，屏幕倍率为3)  1125 * 2436
-        float rateFloat = (float)Screen.height / (float)Screen.width;
+        float rateFloat = (float)Screen.height / Screen.width;
         rateFloat = (float)System.Math.Round(rateFloat, 2);//四舍五入保留2位小数
         if (rateFloat == 1.6f)//[3:5]
         {
@@ -183,15 +183,13 @@ public class GameData : MonoBehaviour {
     {
         OverTimeFloat = iMillisec;
         TimeSpan timeSp = TimeSpan.FromMilliseconds(iMillisec);
-        string strTime = string.Format("{0:D2}:{1:D2}", (int)timeSp.TotalMinutes, timeSp.Seconds);
-        return strTime;
+        return string.Format("{0:D2}:{1:D2}", (int)timeSp.TotalMinutes, timeSp.Seconds);
     }
 
     public static string SetOverUITime(float iMillisec)
     {
         TimeSpan timeSp = TimeSpan.FromMilliseconds(iMillisec);
-        string strTime = string.Format("{0:D2}:{1:D2}", (int)timeSp.TotalMinutes, timeSp.Seconds);
-        return strTime;
+        return string.Format("{0:D2}:{1:D2}", (int)timeSp.TotalMinutes, timeSp.Seconds);
     }
 
     public static bool IsAndroid()

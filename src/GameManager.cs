@@ -359,7 +359,7 @@ public class GameManager : MonoBehaviour
             }
             else//判断错误
             {
-                if (SelectedCell.GetComponent<GroundBlock>().BlockNum == num)
+                if (SelectedCell.BlockNum == num)
                 {
                     return;
                 }
@@ -1132,7 +1132,7 @@ public class GameManager : MonoBehaviour
         bool isRight = true;
         for (int i = 0; i < CellTotal.GetLength(0); i++)
         {
-            if (CellTotal[i, cellY].GetComponent<GroundBlock>().BlockNum == num)
+            if (CellTotal[i, cellY].BlockNum == num)
             {
                 CellTotal[i, cellY].SetTextColor(Color.red);
                 isRight = false;
@@ -1140,7 +1140,7 @@ public class GameManager : MonoBehaviour
         }
         for (int j = 0; j < CellTotal.GetLength(1); j++)
         {
-            if (CellTotal[cellX, j].GetComponent<GroundBlock>().BlockNum == num)
+            if (CellTotal[cellX, j].BlockNum == num)
             {
                 CellTotal[cellX, j].SetTextColor(Color.red);
                 isRight = false;
@@ -1410,22 +1410,6 @@ public class GameManager : MonoBehaviour
                 nums.Remove(nums[nIndex]);
             }
         }
-        string str = string.Empty;
-        //判断数独数组
-        for (int i = 0; i < _aStartingGrid.GetLength(0); i++)
-        {
-            for (int j = 0; j < _aStartingGrid.GetLength(1); j++)
-            {
-
-
-                str = str + _aStartingGrid[i, j] + "  ";
-
-            }
-
-            str += "\n";
-
-        }
-
         int count = 0;
         while (count < extraNum)
         {
@@ -1890,14 +1874,12 @@ public class GameManager : MonoBehaviour
     private int[] _generateValidGrid()
     {
         int[] aGrid = new int[CellLength * CellLength];
-        int num = 0;
         //基于行列值的规则推算简单数独
         for (int i = 0; i < CellLength; i++)
         {
             for (int j = 0; j < CellLength; j++)
             {
                 aGrid[i * CellLength + j] = (int)(i * 3 + Mathf.Floor(i / 3) + j) % CellLength + 1;
-                num++;
             }
         }
 
@@ -2200,19 +2182,6 @@ public class GameManager : MonoBehaviour
             _generateMask();
 
 
-            //判断数独数组
-            string str = string.Empty;
-            for (int i = 0; i < _aGridValue.GetLength(0); i++)
-            {
-                for (int j = 0; j < _aGridValue.GetLength(1); j++)
-                {
-
-                    str = str + _aGridValue[i, j] + "  ";
-
-                }
-                str += "\n";
-            }
-
             int numSolutions = SolveGrid(_aGridValue);
 
             if (numSolutions == 1)
@@ -2451,9 +2420,8 @@ public class GameManager : MonoBehaviour
                             }
                         }
                     }
-                    int[] nums = judgNums.ToArray();
                     GameData.data.File_JudgInfo[j] = new FileJudgData();//初始化防止报错
-                    GameData.data.File_JudgInfo[j].GetJudgData(int.Parse(signData[0]), int.Parse(signData[1]), nums);
+                    GameData.data.File_JudgInfo[j].GetJudgData(int.Parse(signData[0]), int.Parse(signData[1]), judgNums.ToArray());
 
                 }
 

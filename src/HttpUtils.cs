@@ -11,10 +11,7 @@ public class HttpUtils : MonoBehaviour
     
     private static string GetGuid()
     {
-        Guid guid = new Guid();
-
-        guid = Guid.NewGuid();
-        return guid.ToString();
+        return Guid.NewGuid().ToString();
     }
 
 
@@ -22,7 +19,7 @@ public class HttpUtils : MonoBehaviour
     {
         long i = 1;
         foreach (byte b in Guid.NewGuid().ToByteArray())
-            i *= ((int)b + 1);
+            i *= b + 1;
         return string.Format("{0:x}", i - DateTime.Now.Ticks);
     }
 

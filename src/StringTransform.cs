@@ -218,7 +218,7 @@ public class StringTransform : MonoBehaviour
     public static string WeiYiJieMiGuid(string texts)
     {
         string[] Texts = texts.Split(new char[] { '=' }, 2);
-        return DESDecrypt(Texts[0], Texts[1]); ;
+        return DESDecrypt(Texts[0], Texts[1]);
     }
 
     /// <summary>
@@ -255,7 +255,6 @@ public class StringTransform : MonoBehaviour
         {
             ret.AppendFormat("{0:X2}", b);
         }
-        ret.ToString();
         return ret.ToString();
     }
 
@@ -272,8 +271,7 @@ public class StringTransform : MonoBehaviour
         byte[] inputByteArray = new byte[pToDecrypt.Length / 2];
         for (int x = 0; x < pToDecrypt.Length / 2; x++)
         {
-            int i = (Convert.ToInt32(pToDecrypt.Substring(x * 2, 2), 16));
-            inputByteArray[x] = (byte)i;
+            inputByteArray[x] = (byte)Convert.ToInt32(pToDecrypt.Substring(x * 2, 2), 16);
         }
         des.Key = System.Text.Encoding.ASCII.GetBytes(sKey);
         des.IV = System.Text.Encoding.ASCII.GetBytes(sKey);
@@ -281,7 +279,6 @@ public class StringTransform : MonoBehaviour
         CryptoStream cs = new CryptoStream(ms, des.CreateDecryptor(), CryptoStreamMode.Write);
         cs.Write(inputByteArray, 0, inputByteArray.Length);
         cs.FlushFinalBlock();
-        System.Text.StringBuilder ret = new System.Text.StringBuilder();
         return System.Text.Encoding.Default.GetString(ms.ToArray());
     }
     public void GetCellNum(string cellNum)

@@ -11,9 +11,7 @@ public class UnityAdsManager : MonoBehaviour,ISDKManager {
     public static event System.Action<bool> _AdFinishedEvent;
     public static event System.Action onInterCloseEvent;
     public void Initial() {
-        string gameId = null;
-
-        gameId = SDKData.UNITY_KEY_ANDROID;
+        string gameId = SDKData.UNITY_KEY_ANDROID;
 
 
         if(!Advertisement.isSupported) {

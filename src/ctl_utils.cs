@@ -5,7 +5,6 @@ public static class ctl_utils
     public static T[] GetRow<T>(this T[,] input2DArray, int row) where T : IComparable
     {
         var columnsCount = input2DArray.GetLength(1);  // number of columns
-        var rowsCount = input2DArray.GetLength(0);     // number of rows
 
         var rowArray = new T[columnsCount];
 

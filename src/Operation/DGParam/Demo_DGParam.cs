@@ -5,7 +5,6 @@
 using Operation.DGParam.Manager;
 using UnityEngine;
 using UnityEngine.UI;
-using ParamsType = Operation.DGParam.Manager.DGParamsType;
 
 namespace Operation.DGParam
 {
@@ -22,7 +21,7 @@ namespace Operation.DGParam
 
         private void GetParamsTest()
         {
-            int showBanner = paramManager.GetParam_Int(ParamsType.ShowBanner, 1);
+            int showBanner = paramManager.GetParam_Int(DGParamsType.ShowBanner, 1);
             if (showBanner == 1)
             {
                 Debug.Log("显示Banner");
