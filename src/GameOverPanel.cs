@@ -76,7 +76,7 @@ public class GameOverPanel : MonoBehaviour
         if ((Language.language.Lan == "zh") && (UIManager.manager) != null)
         {
             BestTime.font = UIManager.manager.ChinesePalaceFont;
-            BestTime.transform.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
+            BestTime.transform.GetComponent<RectTransform>().anchoredPosition = Vector2.zero;
         }
         TheTime.text = GameData.formatTime(GameData.OverTimeFloat);
 

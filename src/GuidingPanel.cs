@@ -237,8 +237,8 @@ public class GuidingPanel : MonoBehaviour {
             {
                 GuidingImage[i].texture = IphoneGuidingImage[i];
                 GuidingImage[i].transform.GetComponent<RectTransform>().sizeDelta = new Vector2(887.6f, 923.88f);
-                GuidingImage[i].transform.GetComponent<RectTransform>().offsetMax = new Vector2(0,0);
-                GuidingImage[i].transform.GetComponent<RectTransform>().offsetMin = new Vector2(0,0);
+                GuidingImage[i].transform.GetComponent<RectTransform>().offsetMax = Vector2.zero;
+                GuidingImage[i].transform.GetComponent<RectTransform>().offsetMin = Vector2.zero;
             }
         }
         else if(GameData.model == Model.iphoneX)
@@ -247,8 +247,8 @@ public class GuidingPanel : MonoBehaviour {
             {
                 GuidingImage[i].texture = IphoneXguidingImage[i];
                 GuidingImage[i].transform.GetComponent<RectTransform>().sizeDelta = new Vector2(921.6f, 1064.4f);
-                GuidingImage[i].transform.GetComponent<RectTransform>().offsetMax = new Vector2(0, 0);
-                GuidingImage[i].transform.GetComponent<RectTransform>().offsetMin = new Vector2(0, 0);
+                GuidingImage[i].transform.GetComponent<RectTransform>().offsetMax = Vector2.zero;
+                GuidingImage[i].transform.GetComponent<RectTransform>().offsetMin = Vector2.zero;
             }
         }
     }
