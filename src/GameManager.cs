@@ -1189,14 +1189,6 @@ public class GameManager : MonoBehaviour
     public void AnswerSudoku(int[,] gridValue)
     {
         _aStartingGrid = new int[gridValue.GetLength(0), gridValue.GetLength(1)];
-
-        for (int i = 0; i < gridValue.GetLength(0); i++)
-        {
-            for (int j = 0; j < gridValue.GetLength(1); j++)
-            {
-                _aStartingGrid[i, j] = gridValue[i, j];
-            }
-        }
         List<int> list = new List<int> { 1, 2, 3, 4 };
 
         for (int i = 0; i < _aStartingGrid.GetLength(0); i++)
