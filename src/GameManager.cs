@@ -1018,6 +1018,13 @@ public class GameManager : MonoBehaviour
         candidate.AddRange(table[index / CellLength, index % CellLength].Candidate);
         while (table[index / CellLength, index % CellLength].Candidate.Count > 0 && judge)
         {
+            //记下本次尝试前的空单元格
+            List<int> blanks = new List<int>();
+            for (int k = index + 1; k < CellLength * CellLength; k++)
+            {
+                if (table[k / CellLength, k % CellLength].Value == 0)
+                    blanks.Add(k);
+            }
             SetValue(table[index / CellLength, index % CellLength]);
             judge &= DealRelativeCell(Remove, table, index);
             if (!judge)
@@ -1029,6 +1036,16 @@ public class GameManager : MonoBehaviour
                     DealRelativeCell(Recover, table, index);
                 else
                     return true;
+            }
+            //尝试失败，撤销其间唯一候选数填入的值及其去除的候选数
+            foreach (int k in blanks)
+            {
+                int circs = table[k / CellLength, k % CellLength].Value;
+                if (circs != 0)
+                {
+                    DealRelativeCell(Recover, table, k);
+                    table[k / CellLength, k % CellLength].Candidate.Add(circs);
+                }
             }
             judge = !judge;
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -97,6 +98,24 @@ public class GameJobTests
                 Assert.Equal(Clock(GameData.OverTimeFloat), Text(game, Bar + "Time"));
                 Assert.Contains("banner defaultBanner shown", game.Log.ToString().Substring(logStart));
             }
+        }
+    }
+
+    [Fact]
+    public void NewPuzzle9x9IsFullAfterItsSearchTakesBackATry()
+    {
+        using (TestGame game = TestGame.Start())
+        {
+            // With this seed a try fails after lone candidates were filled in; they must be taken back with it.
+            typeof(GameManager).GetField("random", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(GameManager.manager, new System.Random(661));
+            game.NewGame(9, 2);
+            int[,] answer = TestGame.Field<int[,]>(GameManager.manager, "_aStartingGrid");
+            Assert.NotNull(answer);
+            var seen = new HashSet<string>();
+            for (int r = 0; r < 9; r++)
+                for (int c = 0; c < 9; c++)
+                    Assert.True(answer[r, c] >= 1 && answer[r, c] <= 9 && seen.Add("r" + r + answer[r, c]) & seen.Add("c" + c + answer[r, c]) & seen.Add("b" + (r / 3 * 3 + c / 3) + answer[r, c]));
+            Assert.Equal(40, Board().Count(char.IsDigit));
         }
     }
 
