@@ -1016,15 +1016,15 @@ public class GameManager : MonoBehaviour
 
         List<int> candidate = new List<int>();
         candidate.AddRange(table[index / CellLength, index % CellLength].Candidate);
+        //记下尝试前的空单元格，每次失败的尝试撤销后它们仍为空
+        List<int> blanks = new List<int>();
+        for (int k = index + 1; k < CellLength * CellLength; k++)
+        {
+            if (table[k / CellLength, k % CellLength].Value == 0)
+                blanks.Add(k);
+        }
         while (table[index / CellLength, index % CellLength].Candidate.Count > 0 && judge)
         {
-            //记下本次尝试前的空单元格
-            List<int> blanks = new List<int>();
-            for (int k = index + 1; k < CellLength * CellLength; k++)
-            {
-                if (table[k / CellLength, k % CellLength].Value == 0)
-                    blanks.Add(k);
-            }
             SetValue(table[index / CellLength, index % CellLength]);
             judge &= DealRelativeCell(Remove, table, index);
             if (!judge)
